@@ -100,7 +100,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            T component = new T { gameObject = this, name = name };
+            T component = new T { gameObject = this };
             if (component is Transform t && transform != null)
             {
                 // A RectTransform takes the plain Transform's place, as it does in Unity.

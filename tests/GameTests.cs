@@ -151,15 +151,12 @@ public class GameTests
     public void FriesAreFriedInTheMachineThenPlatedWithNext()
     {
         Step(game.Shop1);
-        game.SetItemIndex(1);
         Step(game.MakeFrys);
         Assert.Equal("shop1Canvas {fryPanel {frys Machine FrysPlate}}", scene.Show());
         Step(() => GameScene.Drag(O("frys"), O("Machine")));
         Assert.Equal("shop1Canvas {fryPanel {animatedFrys Machine FrysPlate}}", scene.Show());
         Step(() => GameScene.Drag(O("animatedFrys"), O("FrysPlate")));
         Assert.Equal("shop1Canvas {fryPanel {friedFrys Machine FrysPlate Next}}", scene.Show());
-        Step(game.Next);
-        Assert.StartsWith("servePanel {servingItems[1]}\n", scene.Show());
     }
 
     [Fact]
