@@ -438,6 +438,8 @@ public class GamePlay : MonoBehaviour
         // cooking.
         animatedFrys.GetComponent<BoxCollider2D>().enabled = false;
         Animator an = animatedFrys.GetComponent<Animator>();
+        // asyncFry turned the animator off after the last round; it plays again for this one.
+        an.enabled = true;
 
         StartCoroutine(asyncFry(an));
     }

@@ -159,12 +159,23 @@ public class GameTests
         Assert.Equal("shop1Canvas {fryPanel {friedFrys Machine FrysPlate Next}}", scene.Show());
     }
 
-    [Fact]
-    public void FriesCannotBeDraggedWhileFrying()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void FriesCannotBeDraggedWhileFrying(bool secondRound)
     {
         Step(game.Shop1);
+        if (secondRound)
+        {
+            Step(game.MakeFrys);
+            Step(() => GameScene.Drag(O("frys"), O("Machine")));
+            Step(() => GameScene.Drag(O("animatedFrys"), O("FrysPlate")));
+            Step(game.Home);
+            Step(game.Shop1);
+        }
         Step(game.MakeFrys);
         GameScene.Drag(O("frys"), O("Machine"));
+        Assert.True(O("animatedFrys").GetComponent<Animator>().enabled);
         Assert.False(GameScene.Drag(O("animatedFrys"), O("FrysPlate")));
         Assert.Equal("shop1Canvas {fryPanel {animatedFrys Machine FrysPlate}}", scene.Show());
     }
