@@ -280,8 +280,7 @@ public class GamePlay : MonoBehaviour
         }
         for (int i = 0; i < patties.Length; i++)
         {
-            patties[i].
-            gameObject.SetActive(false);
+            patties[i].gameObject.SetActive(false);
         }
         patties[currentPatti].SetActive(true);
     }
@@ -418,7 +417,6 @@ public class GamePlay : MonoBehaviour
         friedFrys.SetActive(false);
         // The drag script is turned off until the frying animation ends, so uncooked fries cannot
         // be dragged to the plate.
-        animatedFrys.GetComponent<DragAndDrop>().enabled = false;
         animatedFrys.GetComponent<DragAndDrop>().enabled = false;
         animatedFrys.SetActive(false);
         fryPanel.SetActive(true);
