@@ -329,7 +329,7 @@ public class GamePlay : MonoBehaviour
                 if (MyAds.Instance.IsUnityInterstitalAvailable())
                 {
                     print("unity ad found");
-                    MyAds.instance.UnityInterstitial();
+                    MyAds.Instance.UnityInterstitial();
                 }
                 else if (MyAds.Instance.IsAdmobInterstitalAvailable())
                 {
@@ -402,7 +402,7 @@ public class GamePlay : MonoBehaviour
         {
             if (MyAds.Instance.IsUnityInterstitalAvailable())
             {
-                MyAds.instance.UnityInterstitial();
+                MyAds.Instance.UnityInterstitial();
             }
             else if (MyAds.Instance.IsAdmobInterstitalAvailable())
             {
@@ -475,7 +475,7 @@ public class GamePlay : MonoBehaviour
         {
             if (MyAds.Instance.IsUnityInterstitalAvailable())
             {
-                MyAds.instance.UnityInterstitial();
+                MyAds.Instance.UnityInterstitial();
             }
             else if (MyAds.Instance.IsAdmobInterstitalAvailable())
             {
@@ -513,7 +513,7 @@ public class GamePlay : MonoBehaviour
         {
             if (MyAds.Instance.IsUnityInterstitalAvailable())
             {
-                MyAds.instance.UnityInterstitial();
+                MyAds.Instance.UnityInterstitial();
             }
             else if (MyAds.Instance.IsAdmobInterstitalAvailable())
             {
@@ -560,7 +560,7 @@ public class GamePlay : MonoBehaviour
                 if (MyAds.Instance.IsUnityInterstitalAvailable())
                 {
                     print("unity ad found");
-                    MyAds.instance.UnityInterstitial();
+                    MyAds.Instance.UnityInterstitial();
                 }
                 else if (MyAds.Instance.IsAdmobInterstitalAvailable())
                 {
@@ -605,7 +605,7 @@ public class GamePlay : MonoBehaviour
         {
             if (MyAds.Instance.IsUnityInterstitalAvailable())
             {
-                MyAds.instance.UnityInterstitial();
+                MyAds.Instance.UnityInterstitial();
             }
             else if (MyAds.Instance.IsAdmobInterstitalAvailable())
             {

@@ -7,7 +7,7 @@ using GoogleMobileAds.Api;
 /// </summary>
 public class MyAds : MonoBehaviour
 {
-    public static MyAds instance;
+    private static MyAds instance;
     public static MyAds Instance
     {
         get { return instance; }
